@@ -1,0 +1,7 @@
+// Unity stand-in: a sound asset.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

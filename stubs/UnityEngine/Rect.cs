@@ -1,0 +1,43 @@
+// Unity stand-in: a rectangle; setting a min edge keeps the max edge where it was.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float xMin
+        {
+            get { return x; }
+            set { width += x - value; x = value; }
+        }
+
+        public float yMin
+        {
+            get { return y; }
+            set { height += y - value; y = value; }
+        }
+
+        public float xMax
+        {
+            get { return x + width; }
+            set { width = value - x; }
+        }
+
+        public float yMax
+        {
+            get { return y + height; }
+            set { height = value - y; }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Unity stand-in: an image asset.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+    }
+}
