@@ -12,6 +12,7 @@ public static class Program
 
     public static void Main()
     {
+        // A fixed seed, so each run shows the same spins.
         UnityEngine.Random.InitState(6);
         UISlotController slot = new GameObject("Slot").AddComponent<UISlotController>();
         int stopped = 0;
@@ -39,7 +40,7 @@ public static class Program
             }
 
             int won = slot.m_lines_manager.won_lines.Count;
-            Console.WriteLine("  Won lines: " + string.Join(", ", slot.m_lines_manager.won_lines.Select(l => l.line_id)));
+            Console.WriteLine("  Won lines: " + (won > 0 ? string.Join(", ", slot.m_lines_manager.won_lines.Select(l => l.line_id)) : "none"));
             for (int frame = 0; frame < (won > 0 ? 300 : 120); frame++)
             {
                 EngineLoop.Step(Frame);

@@ -27,6 +27,8 @@ public class UISlotController : MonoBehaviour
         for (int i = 0; i < barabans.Length; i++)
         {
             BarabanInfo bi = model.barabans[i];
+            // One sprite more than the rows: a sprite leaving at the bottom then comes back exactly a
+            // row above the top one, and a stop places the result on the rows with nothing left over.
             barabans[i] = UIBarabanTools.GenerateBaraban(bi, this, bi.marks.GetRange(0, bi.marks_on_screen + 1));
         }
         m_lines_manager = gameObject.AddComponent<UILinesManager>();
