@@ -16,7 +16,7 @@ public static class Program
         UnityEngine.Random.InitState(6);
         UISlotController slot = new GameObject("Slot").AddComponent<UISlotController>();
         int stopped = 0;
-        UIBaraban.OnBarababanStop += baraban => stopped++;
+        UIBaraban.OnBarabanStop += baraban => stopped++;
         HashSet<GameObject> shown = new HashSet<GameObject>();
         EngineLoop.Step(Frame);
 

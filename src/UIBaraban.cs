@@ -13,7 +13,7 @@ public class UIBaraban : MonoBehaviour
     /// <summary>
     /// Static, so every reel raises the same event and handlers must check which reel stopped.
     /// </summary>
-    public static event EventBaraban OnBarababanStop;
+    public static event EventBaraban OnBarabanStop;
 
     internal enum ERotationMode
     {
@@ -363,8 +363,8 @@ public class UIBaraban : MonoBehaviour
     {
         // Removes the tween so the next Spin starts a fresh one.
         Destroy(sender);
-        if (OnBarababanStop != null)
-            OnBarababanStop(this);
+        if (OnBarabanStop != null)
+            OnBarabanStop(this);
     }
 
     internal void AnimateSprite(int id)

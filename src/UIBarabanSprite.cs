@@ -17,7 +17,7 @@ public class UIBarabanSprite : UISprite
         UISlotController.OnSpinEvent += ResetAnimation;
         // Subscription order makes ResetAnimation run before OnStartSpin on each spin.
         UISlotController.OnSpinEvent += OnStartSpin;
-        UIBaraban.OnBarababanStop += OnBarababanStop;
+        UIBaraban.OnBarabanStop += OnBarabanStop;
     }
 
     protected override void OnStart()
@@ -31,7 +31,7 @@ public class UIBarabanSprite : UISprite
 
     void FixedUpdate()
     {
-        // Tilts only while spinning; OnBarababanStop sets the final tilt once at rest.
+        // Tilts only while spinning; OnBarabanStop sets the final tilt once at rest.
         if (!isRotate) return;
         SetRotation();
     }
@@ -253,7 +253,7 @@ public class UIBarabanSprite : UISprite
 
     }
 
-    void OnBarababanStop(UIBaraban baraban)
+    void OnBarabanStop(UIBaraban baraban)
     {
         // Every sprite of every reel gets this event; only those under the stopped reel react.
         if (GetComponentInParent<UIBaraban>().Equals(baraban))
@@ -300,6 +300,6 @@ public class UIBarabanSprite : UISprite
     {
         UISlotController.OnSpinEvent -= ResetAnimation;
         UISlotController.OnSpinEvent -= OnStartSpin;
-        UIBaraban.OnBarababanStop -= OnBarababanStop;
+        UIBaraban.OnBarabanStop -= OnBarabanStop;
     }
 }

@@ -35,7 +35,7 @@ public class UISlotController : MonoBehaviour
         m_lines_manager.Init(model, this);
         gameObject.AddComponent<UIExtraAnimation>();
         gameObject.AddComponent<SoundManager>();
-        UIBaraban.OnBarababanStop += OnBarababanStop;
+        UIBaraban.OnBarabanStop += OnBarabanStop;
         Player.onLinesCountUpdated += m_lines_manager.ShowCurrentLines;
     }
 
@@ -65,7 +65,7 @@ public class UISlotController : MonoBehaviour
         }
     }
 
-    void OnBarababanStop(UIBaraban baraban)
+    void OnBarabanStop(UIBaraban baraban)
     {
         m_stopped_count++;
         if (m_stopped_count == barabans.Length)
@@ -76,7 +76,7 @@ public class UISlotController : MonoBehaviour
 
     void OnDestroy()
     {
-        UIBaraban.OnBarababanStop -= OnBarababanStop;
+        UIBaraban.OnBarabanStop -= OnBarabanStop;
         Player.onLinesCountUpdated -= m_lines_manager.ShowCurrentLines;
     }
 }

@@ -18,12 +18,12 @@ public abstract class SlotFixture : IDisposable
 
     protected SlotFixture()
     {
-        UIBaraban.OnBarababanStop += stopped.Add;
+        UIBaraban.OnBarabanStop += stopped.Add;
     }
 
     public void Dispose()
     {
-        UIBaraban.OnBarababanStop -= stopped.Add;
+        UIBaraban.OnBarabanStop -= stopped.Add;
         UnityEngine.Object.Destroy(slot.gameObject);
         EngineLoop.Step(Frame);
     }
