@@ -268,7 +268,7 @@ public class UIBaraban : MonoBehaviour
     /// <summary>
     /// Adds time and blocks Stop from cutting the spin short.
     /// </summary>
-    internal bool PrologRotation(float time)
+    internal bool ProlongRotation(float time)
     {
 		canStop = false;
         time_rotation += time;
@@ -277,7 +277,7 @@ public class UIBaraban : MonoBehaviour
     public void Stop(float time_delay)
     {
         speed_rotation = 2200.0f;
-        // Ignored once stopping has begun or after PrologRotation.
+        // Ignored once stopping has begun or after ProlongRotation.
         if (rotationMode == ERotationMode.stop_rotation || !canStop)
             return;
 			

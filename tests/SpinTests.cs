@@ -50,7 +50,7 @@ public class SpinTests : SlotFixture
     }
 
     [Fact]
-    public void Stop_shortens_a_spin_unless_PrologRotation_has_blocked_it()
+    public void Stop_shortens_a_spin_unless_ProlongRotation_has_blocked_it()
     {
         EngineLoop.Step(Frame);
         int full = Land();
@@ -60,7 +60,7 @@ public class SpinTests : SlotFixture
         slot.Spin();
         foreach (UIBaraban baraban in slot.barabans)
         {
-            baraban.PrologRotation(1.0f);
+            baraban.ProlongRotation(1.0f);
         }
         slot.Stop();
         int prolonged = RunUntilStopped();
