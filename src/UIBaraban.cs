@@ -174,7 +174,7 @@ public class UIBaraban : MonoBehaviour
         // strip of two or more.
         currentMarkInList = 0;
         
-        //дополнительное расположение всмогательных картинок дл€ всех случаев
+        //дополнительное расположение всмогательных картинок для всех случаев
         if (lastMarksResult[lastMarksResult.Count - 1].markType == EExtraMarkType.empty && marksList[currentMarkInList].markType == EExtraMarkType.empty)
             currentMarkInList = 1;
         if (lastMarksResult[lastMarksResult.Count - 1].markType != EExtraMarkType.empty && marksList[currentMarkInList].markType != EExtraMarkType.empty)
@@ -294,7 +294,7 @@ public class UIBaraban : MonoBehaviour
         rotationMode = ERotationMode.stop_rotation;
         List<MarkInfo> newList = new List<MarkInfo>();
         int size = 0;
-        //дополнительное расположение всмогательных картинок дл€ всех случаев
+        //дополнительное расположение всмогательных картинок для всех случаев
         if (marksResult[0].markType == EExtraMarkType.empty && marksList[currentMarkInList].markType == EExtraMarkType.empty)
         {
             size = 2;
