@@ -172,7 +172,7 @@ public class UIBarabanSprite : UISprite
             else if (!subMark)
             {
                 // The same repeat rule applies to the shine on the mark itself.
-                TweenMarkShine tweenMarkShine = TweenMarkShine.Begin(gameObject, transform.localScale, delegate
+                TweenMarkShine.Begin(gameObject, transform.localScale, delegate
             {
                 if (UISlotController.instance.m_lines_manager.won_lines.Count < 1)
                     StartCoroutine(AnimateExtra(animateType, 0, false, true));
