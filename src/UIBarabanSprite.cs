@@ -187,7 +187,7 @@ public class UIBarabanSprite : UISprite
 
         // Waits fall linearly from 0.25 s toward 0.05 s, so the x5/x10 flicker speeds up until 1.5
         // s have passed.
-        AnimationCurve curve = AnimationCurve.Linear(0, 0.25f, 1.5f, 0.05f);
+        AnimationCurve curve = AnimationCurve.Linear(0, 0.25f, animationtime, 0.05f);
 
 
         for (int i = 0; AnimatedTime <= animationtime; i++)
